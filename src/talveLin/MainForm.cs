@@ -1524,11 +1524,11 @@ namespace talveLin
                 chdt.RowChanged -= Chdt_RowChanged;
                 if (focuCol == "rxfreq")
                 {
-                    // Empty or "Delete" in rx clears every column from index 2 on, keeping ch and
-                    // column 1.
+                    // Empty or "Delete" in rx clears every column from index 1 on, keeping only
+                    // ch, so the channel is left empty.
                     if (e.Row["rxfreq"].ToString() == "" || e.Row["rxfreq"].ToString() == "Delete")
                     {
-                        for (int i = 2; i < chdt.Columns.Count; i++)
+                        for (int i = 1; i < chdt.Columns.Count; i++)
                         {
                             e.Row[i] = null;
                         }
