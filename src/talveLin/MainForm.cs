@@ -1665,7 +1665,7 @@ namespace talveLin
         /// </summary>
         private string getshowch(int ch)
         {
-            if (ch < 15)
+            if (ch < 15 || ChannelColumnClass.rowcout == 99)
             {
                 return (ch + 1).ToString();
             }
