@@ -2323,6 +2323,7 @@ namespace talveLin
                     }
                 }
             }
+            chdt.RowChanged += Chdt_RowChanged;
             dgvChannel.DataSource = chdt;
             dgvChannel.Update();
             // Values are taken in ParamList order, one per matching control. The trailing '$'
