@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using talveLin.Helper;
+using Xunit;
+using static talveLin.Tests.FormAccess;
+
+namespace talveLin.Tests
+{
+    public class DatFileTests
+    {
+        [Fact]
+        public void ASavedTableAndSettingsComeBackWhenOpened()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                using (MainForm form = Open())
+                {
+                    DataTable chdt = Table(form);
+                    chdt.Rows[30]["rxfreq"] = "462.60000";
+                    chdt.Rows[30]["txpower"] = "High";
+                    chdt.Rows[0]["rxctc"] = "D023N";
+                    Setting(form, "tot").Text = "45s";
+                    Setting(form, "repeat").Text = "Off";
+
+                    Assert.True(ConvertHelp.WriteDat(file, (string)Call(form, "GetSaveDat")));
+                    Call(form, "btnNew_Click", null, EventArgs.Empty);
+                    Setting(form, "tot").Text = "180s";
+                    Setting(form, "repeat").Text = "On";
+
+                    string text = ConvertHelp.Deserialize(file);
+                    Assert.StartsWith("Walkieinte~", text);
+                    Call(form, "ShowDat", text);
+
+                    chdt = Table(form);
+                    Assert.Equal(107, chdt.Rows.Count);
+                    Assert.Equal("462.60000", chdt.Rows[30]["rxfreq"]);
+                    Assert.Equal("High", chdt.Rows[30]["txpower"]);
+                    Assert.Equal(DBNull.Value, chdt.Rows[31]["rxfreq"]);
+                    Assert.Equal("D023N", chdt.Rows[0]["rxctc"]);
+                    Assert.Equal("RPTR 15", chdt.Rows[15]["ch"]);
+                    Assert.Equal("45s", Setting(form, "tot").Text);
+                    Assert.Equal("Off", Setting(form, "repeat").Text);
+                    Assert.Same(chdt, Grid(form).DataSource);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void FilesThatHoldNoSavedTextAreRefused()
+        {
+            string text = Path.GetTempFileName();
+            string number = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(text, "Walkieinte~ch~");
+                using (FileStream fs = File.Create(number))
+                    new BinaryFormatter().Serialize(fs, 42);
+
+                Assert.Equal("", ConvertHelp.Deserialize(text));
+                Assert.Equal("", ConvertHelp.Deserialize(number));
+                Assert.False(ConvertHelp.WriteDat(Path.Combine(text, "in-a-file.dat"), "Walkieinte~"));
+            }
+            finally
+            {
+                File.Delete(text);
+                File.Delete(number);
+            }
+        }
+
+        [Fact]
+        public void TheReaderHelpersGiveHexTextAndBitMasks()
+        {
+            Assert.Equal("2C", ConvertHelp.decToHex(44));
+            Assert.Equal("05", ConvertHelp.decToHex(5));
+            Assert.Equal(1, ConvertHelp.bitcount(1));
+            Assert.Equal(3, ConvertHelp.bitcount(2));
+            Assert.Equal(0xFF, ConvertHelp.bitcount(0));
+        }
+    }
+}
