@@ -140,6 +140,7 @@ namespace System.IO.Ports
                 foreach (byte b in bytes)
                     received.Enqueue(b);
             }
+            // No event data: the program's handler reads only BytesToRead.
             SerialDataReceivedEventHandler handler = DataReceived;
             if (handler != null)
                 handler(this, null);
