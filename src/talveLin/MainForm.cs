@@ -871,6 +871,8 @@ namespace talveLin
         /// </summary>
         private void btnNew_Click(object sender, EventArgs e)
         {
+            // Mono's grid keeps the edit cell of a cleared table, so the edit ends first.
+            dgvChannel.EndEdit();
             chdt.Rows.Clear();
             for (int i = 0; i < 107; i++)
             {
@@ -1169,6 +1171,8 @@ namespace talveLin
                 newFrom.StartPosition = FormStartPosition.CenterParent;
                 if (newFrom.ShowDialog() == DialogResult.OK)
                 {
+                    // Mono's grid keeps the edit cell of a cleared table, so the edit ends first.
+                    dgvChannel.EndEdit();
                     admin = true;
                     foreach (Control c in tbgParam.Controls)
                     {
