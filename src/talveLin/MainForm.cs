@@ -873,6 +873,8 @@ namespace talveLin
         {
             // Mono's grid keeps the edit cell of a cleared table, so the edit ends first.
             dgvChannel.EndEdit();
+            chdt.RowChanged -= Chdt_RowChanged;
+            ChannelColumnClass.rowcout = 107;
             chdt.Rows.Clear();
             for (int i = 0; i < 107; i++)
             {
@@ -1013,6 +1015,7 @@ namespace talveLin
                 }
             }
             ReadOnlyCell();
+            chdt.RowChanged += Chdt_RowChanged;
             path = Environment.CurrentDirectory + "\\" + modelstring + ".dat";
             this.Text = modelstring + "        " + path;
         }

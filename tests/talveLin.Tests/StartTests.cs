@@ -57,15 +57,24 @@ namespace talveLin.Tests
             using (MainForm form = Open())
             {
                 DataTable chdt = Table(form);
+                DataGridView grid = Grid(form);
                 chdt.Rows[0]["txpower"] = "High";
                 chdt.Rows.RemoveAt(106);
+                // As after the 99-row admin layout, with a user row's rx cell in edit.
+                ChannelColumnClass.rowcout = 99;
+                grid.CurrentCell = grid.Rows[30].Cells["rxfreq"];
+                grid.BeginEdit(true);
 
                 Call(form, "btnNew_Click", null, EventArgs.Empty);
+                grid.CurrentCell = grid.Rows[31].Cells["rxfreq"];
 
                 chdt = Table(form);
                 Assert.Equal(107, chdt.Rows.Count);
                 Assert.Equal("Low", chdt.Rows[0]["txpower"]);
                 Assert.Equal("99", chdt.Rows[106]["ch"]);
+                for (int i = 7; i <= 13; i++)
+                    Assert.Equal("", chdt.Rows[i]["txfreq"].ToString());
+                Assert.Equal(107, ChannelColumnClass.rowcout);
             }
         }
 
