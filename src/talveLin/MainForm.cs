@@ -1865,12 +1865,18 @@ namespace talveLin
                 // The lock state is recomputed once after all rows are in, because the handler
                 // that normally triggers it is detached.
                 ReadOnlyCell();
-                this.chdt.RowChanged += Chdt_RowChanged;
                 return true;
             }
             catch (System.Exception e)
             {
                 return false;
+            }
+            finally
+            {
+                // Attached again however the read ends. ReadOnlyCell may have attached it already
+                // through check_dgv_readonly, so it is removed first to keep a single copy.
+                this.chdt.RowChanged -= Chdt_RowChanged;
+                this.chdt.RowChanged += Chdt_RowChanged;
             }
         }
 
@@ -2331,6 +2337,8 @@ namespace talveLin
                 }
             }
             chdt.RowChanged += Chdt_RowChanged;
+            // A file saved in the 99-row layout brings its own row count for Write and Read.
+            ChannelColumnClass.rowcout = chdt.Rows.Count;
             dgvChannel.DataSource = chdt;
             dgvChannel.Update();
             // Values are taken in ParamList order, one per matching control. The trailing '$'

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using talveLin.Class;
 using talveLin.Helper;
 using Xunit;
 using static talveLin.Tests.FormAccess;
@@ -44,6 +45,15 @@ namespace talveLin.Tests
                     Assert.Equal("45s", Setting(form, "tot").Text);
                     Assert.Equal("Off", Setting(form, "repeat").Text);
                     Assert.Same(chdt, Grid(form).DataSource);
+
+                    // A table of the 99-row layout, opened while New's 107 rows are in use.
+                    for (int i = 0; i < 8; i++)
+                        chdt.Rows.RemoveAt(chdt.Rows.Count - 1);
+                    string plain = (string)Call(form, "GetSaveDat");
+                    Call(form, "btnNew_Click", null, EventArgs.Empty);
+                    Call(form, "ShowDat", plain);
+                    Assert.Equal(99, Table(form).Rows.Count);
+                    Assert.Equal(99, ChannelColumnClass.rowcout);
                 }
             }
             finally
