@@ -38,7 +38,13 @@ namespace System.IO.Ports
         public string PortName
         {
             get { return portName; }
-            set { portName = value; }
+            set
+            {
+                // As the real port does: the name of an open port cannot change.
+                if (isOpen)
+                    throw new InvalidOperationException("The port is already open.");
+                portName = value;
+            }
         }
 
         public bool IsOpen

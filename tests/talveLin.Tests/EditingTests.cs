@@ -12,7 +12,7 @@ namespace talveLin.Tests
         /// Enters rx on a row as the grid does: the rx cell takes the focus, then the value is
         /// committed to the table.
         /// </summary>
-        static void EnterRx(MainForm form, int row, string value)
+        internal static void EnterRx(MainForm form, int row, string value)
         {
             DataGridView grid = Grid(form);
             grid.CurrentCell = grid.Rows[row].Cells["rxfreq"];

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Threading;
 using System.Threading.Tasks;
 using talveLin.Class;
 using Xunit;
@@ -54,16 +55,51 @@ namespace talveLin.Tests
                 Assert.Equal("", chdt.Rows[7]["txfreq"]);
                 Assert.Equal(DBNull.Value, chdt.Rows[31]["rxfreq"]);
                 Assert.Equal("45s", Setting(form, "tot").Text);
+
+                // The editing rules are on once, not twice: New still refills without them.
+                Grid(form).CurrentCell = Grid(form).Rows[31].Cells["rxfreq"];
+                Call(form, "btnNew_Click", null, EventArgs.Empty);
+                Assert.Equal("", Table(form).Rows[7]["txfreq"].ToString());
             }
         }
 
         [Fact]
-        public void WithNoRadioOnThePortTheHandshakeFails()
+        public void WithNoRadioOnThePortTheTransferFailsAndEditingGoesOn()
         {
             using (MainForm form = Open())
             {
                 MainForm.port.ComName = "COM9";
                 Assert.False(Transfer(form, "handShakeAsync"));
+                Assert.False(Transfer(form, "readChannelAsync"));
+
+                EditingTests.EnterRx(form, 30, "462.55");
+                Assert.Equal("462.55000", Table(form).Rows[30]["rxfreq"]);
+            }
+        }
+
+        [Fact]
+        public void TheOpenPortIsReusedAndAReplyThatDiffersFailsAtOnce()
+        {
+            using (MainForm form = Open())
+            {
+                MainForm.port.ComName = "COM3";
+                MainForm.port.openPort((Model)Get(form, "model"));
+                try
+                {
+                    MainForm.port.openPort((Model)Get(form, "model"));
+
+                    // The radio answers 02 with eight bytes and 06 with 06, but not these.
+                    Task<bool> bytes = Task.Run(() => MainForm.port.sendReceiveByte(new byte[] { 0x02 }, new byte[8], CancellationToken.None));
+                    Assert.True(bytes.Wait(2000));
+                    Assert.False(bytes.Result);
+                    Task<bool> one = Task.Run(() => MainForm.port.sendReceiveByte(new byte[] { 0x06 }, (byte)0x15, CancellationToken.None));
+                    Assert.True(one.Wait(2000));
+                    Assert.False(one.Result);
+                }
+                finally
+                {
+                    MainForm.port.closePort();
+                }
             }
         }
     }

@@ -48,6 +48,9 @@ namespace talveLin.Class
             sp.Read(recive, 0, bytenum);
             for (int i = 0; i < bytenum; i++)
             {
+                // Bytes past the end of receive_buf are dropped; no exchange reads that far.
+                if (reive_count >= receive_buf.Length)
+                    break;
                 receive_buf[reive_count] = recive[i];
                 reive_count++;
             }
@@ -59,8 +62,9 @@ namespace talveLin.Class
             {
                 sp = new SerialPort(comName);
             }
-            else
+            else if (!sp.IsOpen)
             {
+                // An open port cannot take a new name, so it is reused as it is.
                 sp.PortName = comName;
             }
 
@@ -75,7 +79,6 @@ namespace talveLin.Class
                 sp.DataBits = 8;
                 sp.Handshake = Handshake.None;
 
-                sp.DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived);
                 sp.ReadTimeout = 288;
                 sp.WriteTimeout = 200;
                 // A nonzero linesingle means a single-wire link, where our own sent bytes come
@@ -83,6 +86,8 @@ namespace talveLin.Class
                 issingle = mode.linesingle == 0 ? false :true;
 
                 sp.Open();
+                // Attached once the port is open, so a failed Open leaves no handler behind.
+                sp.DataReceived += new SerialDataReceivedEventHandler(serialPort_DataReceived);
                 // Gives the line 100 ms before the first write.
                 Thread.Sleep(100);
             }
@@ -118,7 +123,7 @@ namespace talveLin.Class
         /// <summary>
         /// There is no await, so this runs synchronously and blocks the caller, polling every 5 ms.
         /// There is no timeout here, so if the device never answers, only the token ends the wait.
-        /// The result is false only on cancellation.
+        /// The result is false on cancellation or when the reply differs.
         /// </summary>
         public async Task<bool> sendReceiveByte(byte[] send, byte[] receive, CancellationToken cancellationToken)
         {
@@ -149,8 +154,8 @@ namespace talveLin.Class
                 }
 
                 bool issame = true;
-                // Returns true only once every byte matches. On a mismatch the check repeats until
-                // cancellation, which returns false.
+                // Returns true only if every byte matches. The compared bytes no longer change, so
+                // a mismatch returns false at once.
                 while (issame)
                 {
                     issame = false;
@@ -171,7 +176,7 @@ namespace talveLin.Class
                         }
                     }
  
-                    if (cancellationToken.IsCancellationRequested)
+                    if (issame || cancellationToken.IsCancellationRequested)
                         return false;
                 }
 
@@ -241,7 +246,7 @@ namespace talveLin.Class
                         }
                     }
 
-                    if (cancellationToken.IsCancellationRequested)
+                    if (issame || cancellationToken.IsCancellationRequested)
                         return false;
                 }
 
@@ -331,6 +336,7 @@ namespace talveLin.Class
                 {
                     ComPorts[i] = (string)keyCom.GetValue(sSubKeys[i]);
                 }
+                keyCom.Close();
             }
             else
             {
