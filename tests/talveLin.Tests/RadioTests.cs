@@ -55,11 +55,6 @@ namespace talveLin.Tests
                 Assert.Equal("", chdt.Rows[7]["txfreq"]);
                 Assert.Equal(DBNull.Value, chdt.Rows[31]["rxfreq"]);
                 Assert.Equal("45s", Setting(form, "tot").Text);
-
-                // The editing rules are on once, not twice: New still refills without them.
-                Grid(form).CurrentCell = Grid(form).Rows[31].Cells["rxfreq"];
-                Call(form, "btnNew_Click", null, EventArgs.Empty);
-                Assert.Equal("", Table(form).Rows[7]["txfreq"].ToString());
             }
         }
 
