@@ -1750,7 +1750,7 @@ namespace talveLin
                     baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcout * row + 6);
                     // The reply is expected as Pagesize + 4 bytes. Field offsets below add 4 to
                     // skip its first four bytes. A null reply means a timeout and aborts the read.
-                    recive_data[row] = await port.ReciveMsg(eea, model.Pagesize + 4, cts.Token);
+                    recive_data[row] = await port.ReceiveMsg(eea, model.Pagesize + 4, cts.Token);
 
                     if (recive_data[row] == null) return false;
                     // Each channel row is one page, so addresses step by Pagesize starting from
@@ -2107,7 +2107,7 @@ namespace talveLin
                 eea[3] = model.Pagesize;
                 baseBar.Value = 98;
 
-                recive_data = await port.ReciveMsg(eea, model.Pagesize + 4, cts.Token);
+                recive_data = await port.ReceiveMsg(eea, model.Pagesize + 4, cts.Token);
                 if (recive_data == null) return false;
                 for (int i = 0; i < tbgParam.Controls.Count; i++)
                 {

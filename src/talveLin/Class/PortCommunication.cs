@@ -10,7 +10,7 @@ namespace talveLin.Class
 {
     /// <summary>
     /// Drives one serial port that every instance shares through the static field. Replies collect
-    /// in receive_buf as DataReceived fires, and the exchange methods poll reive_count until enough
+    /// in receive_buf as DataReceived fires, and the exchange methods poll receive_count until enough
     /// bytes have arrived.
     /// </summary>
     public class PortCommunication
@@ -27,15 +27,15 @@ namespace talveLin.Class
             set { comName = value; }
         }
         /// <summary>
-        /// Each exchange resets reive_count to zero before sending, so the echo plus the reply must
+        /// Each exchange resets receive_count to zero before sending, so the echo plus the reply must
         /// fit in these 256 bytes.
         /// </summary>
         byte[] receive_buf = new byte[256];
-        int reive_count = 0;
+        int receive_count = 0;
 
         /// <summary>
         /// Raised on a serial port worker thread, not the UI thread. It appends everything pending
-        /// at reive_count.
+        /// at receive_count.
         /// </summary>
         private void serialPort_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -44,15 +44,15 @@ namespace talveLin.Class
             if (bytenum <= 0)
                 return;
 
-            byte[] recive = new byte[bytenum];
-            sp.Read(recive, 0, bytenum);
+            byte[] received = new byte[bytenum];
+            sp.Read(received, 0, bytenum);
             for (int i = 0; i < bytenum; i++)
             {
                 // Bytes past the end of receive_buf are dropped; no exchange reads that far.
-                if (reive_count >= receive_buf.Length)
+                if (receive_count >= receive_buf.Length)
                     break;
-                receive_buf[reive_count] = recive[i];
-                reive_count++;
+                receive_buf[receive_count] = received[i];
+                receive_count++;
             }
         }
 
@@ -83,7 +83,7 @@ namespace talveLin.Class
                 sp.WriteTimeout = 200;
                 // A nonzero linesingle means a single-wire link, where our own sent bytes come
                 // back before the reply. The reads skip send.Length bytes for that echo.
-                issingle = mode.linesingle == 0 ? false :true;
+                issingle = mode.linesingle != 0;
 
                 sp.Open();
                 // Attached once the port is open, so a failed Open leaves no handler behind.
@@ -108,7 +108,7 @@ namespace talveLin.Class
         {
 
             // Drops bytes still in the driver buffer so they are not taken as the reply.
-            // receive_buf itself is reset only through reive_count.
+            // receive_buf itself is reset only through receive_count.
             sp.DiscardInBuffer();
             sp.Write(send, 0, send.Count());
         }
@@ -129,63 +129,63 @@ namespace talveLin.Class
         {
             try
             {
-                reive_count = 0;
+                receive_count = 0;
 
                 sendbyte(send);
                 if(issingle)
                 {
                     // Single wire example: sending 3 bytes and expecting 2 waits for 5 bytes, then
                     // compares receive_buf[3..4].
-                    while (reive_count < receive.Count() + send.Count())
+                    while (receive_count < receive.Count() + send.Count())
                     {
                         if (cancellationToken.IsCancellationRequested)
                             return false;
-                        System.Threading.Thread.Sleep(5);
+                        Thread.Sleep(5);
                     }
                 }
                 else
                 {
-                    while (reive_count < receive.Count())
+                    while (receive_count < receive.Count())
                     {
                         if (cancellationToken.IsCancellationRequested)
                             return false;
-                        System.Threading.Thread.Sleep(5);
+                        Thread.Sleep(5);
                     }
                 }
 
-                bool issame = true;
+                bool mismatch = true;
                 // Returns true only if every byte matches. The compared bytes no longer change, so
                 // a mismatch returns false at once.
-                while (issame)
+                while (mismatch)
                 {
-                    issame = false;
+                    mismatch = false;
                     if(issingle)
                     {
                         for (int i = send.Count(); i < send.Count() + receive.Count(); i++)
                         {
-                            if (Convert.ToInt32(receive_buf[i]) != Convert.ToInt32(receive[i - send.Count()]))
-                                issame = true;
+                            if (receive_buf[i] != receive[i - send.Count()])
+                                mismatch = true;
                         }
                     }
                     else
                     {
                         for (int i = 0; i < receive.Count(); i++)
                         {
-                            if (Convert.ToInt32(receive_buf[i]) != Convert.ToInt32(receive[i]))
-                                issame = true;
+                            if (receive_buf[i] != receive[i])
+                                mismatch = true;
                         }
                     }
  
-                    if (issame || cancellationToken.IsCancellationRequested)
+                    if (mismatch || cancellationToken.IsCancellationRequested)
                         return false;
                 }
 
                 // Adds 20 ms after a single-wire exchange before the next command.
                 if(issingle)
-                    System.Threading.Thread.Sleep(20);
+                    Thread.Sleep(20);
                 return true;
             }
-            catch(Exception ex)
+            catch
             {
                 throw;
             }
@@ -198,60 +198,60 @@ namespace talveLin.Class
         {
             try
             {
-                reive_count = 0;
+                receive_count = 0;
 
                 sendbyte(send);
                 if (issingle)
                 {
-                    while (reive_count < send.Count() + 1)
+                    while (receive_count < send.Count() + 1)
                     {
                         if (cancellationToken.IsCancellationRequested)
                             return false;
 
-                        System.Threading.Thread.Sleep(5);
+                        Thread.Sleep(5);
                     }
                 }
                 else
                 {
-                    while (reive_count < 1)
+                    while (receive_count < 1)
                     {
                         if (cancellationToken.IsCancellationRequested)
                             return false;
 
-                        System.Threading.Thread.Sleep(5);
+                        Thread.Sleep(5);
                     }
                 }
 
                 
               
 
-                bool issame = true;
-                while (issame)
+                bool mismatch = true;
+                while (mismatch)
                 {
-                    issame = false;
+                    mismatch = false;
                     if(issingle)
                     {
                         for (int i = send.Count(); i < 1 + send.Count(); i++)
                         {
-                            if (Convert.ToInt32(receive_buf[i]) != Convert.ToInt32(receive))
-                                issame = true;
+                            if (receive_buf[i] != receive)
+                                mismatch = true;
                         }
                     }
                     else
                     {
                         for (int i = 0; i < 1; i++)
                         {
-                            if (Convert.ToInt32(receive_buf[i]) != Convert.ToInt32(receive))
-                                issame = true;
+                            if (receive_buf[i] != receive)
+                                mismatch = true;
                         }
                     }
 
-                    if (issame || cancellationToken.IsCancellationRequested)
+                    if (mismatch || cancellationToken.IsCancellationRequested)
                         return false;
                 }
 
                 if (issingle)
-                    System.Threading.Thread.Sleep(20);
+                    Thread.Sleep(20);
                 return true;
             }
             catch
@@ -263,31 +263,31 @@ namespace talveLin.Class
         /// Returns relength bytes of reply after any echo, or null on cancellation. Example: single
         /// wire, 4 sent and relength 6 waits for 10 bytes and copies receive_buf[4..9].
         /// </summary>
-        public async Task<byte[]> ReciveMsg(byte[] send, int relength, CancellationToken cancellationToken)
+        public async Task<byte[]> ReceiveMsg(byte[] send, int relength, CancellationToken cancellationToken)
         {
             try
             {
-                reive_count = 0;
+                receive_count = 0;
 
                 sendbyte(send);
-                byte[] recive = new byte[relength];
+                byte[] received = new byte[relength];
                 
                 if(issingle)
                 {
-                    while (reive_count < send.Count() + relength)
+                    while (receive_count < send.Count() + relength)
                     {
                         if (cancellationToken.IsCancellationRequested)
                             return null;
-                        System.Threading.Thread.Sleep(20);
+                        Thread.Sleep(20);
                     }
                 }
                 else
                 {
-                    while (reive_count < relength)
+                    while (receive_count < relength)
                     {
                         if (cancellationToken.IsCancellationRequested)
                             return null;
-                        System.Threading.Thread.Sleep(20);
+                        Thread.Sleep(20);
                     }
                 }
                 
@@ -297,20 +297,20 @@ namespace talveLin.Class
                 {
                     for (int i = 0; i < relength; i++)
                     {
-                        recive[i] = receive_buf[i + send.Count()];
+                        received[i] = receive_buf[i + send.Count()];
                     }
                 }
                 else
                 {
                     for (int i = 0; i < relength; i++)
                     {
-                        recive[i] = receive_buf[i];
+                        received[i] = receive_buf[i];
                     }
                 }
 
                 if(issingle)
-                    System.Threading.Thread.Sleep(20);
-                return recive;
+                    Thread.Sleep(20);
+                return received;
             }
             catch
             {
