@@ -1651,7 +1651,7 @@ namespace talveLin
                     {
                         baseBar.Value = 4;
                         cts.CancelAfter(model.Timeouttime);
-                        if (await port.sendReceiveByte(model.Thridconn, model.Thridconn, cts.Token))
+                        if (await port.sendReceiveByte(model.Thirdconn, model.Thirdconn, cts.Token))
                         {
                             baseBar.Value = 6;
                             return true;

@@ -18,7 +18,7 @@ namespace talveLin.Class
         "Even(偶)",
         "Mark(=1)",
         "Space(=0)" };
-        public static string[] raudratetext = new string[] {"110",
+        public static string[] baudratetext = new string[] {"110",
         "300",
         "600",
         "1200",
@@ -73,7 +73,7 @@ namespace talveLin.Class
         /// These initializers are only generic defaults. The constructor overrides name, baud rate,
         /// parity, stop bits and line mode, while databits keeps 8.
         /// </summary>
-        public int raudrate = 9600;
+        public int baudrate = 9600;
         public Parity parity = Parity.None;
         public StopBits stopbits = StopBits.One;
         public int databits = 8;
@@ -87,8 +87,8 @@ namespace talveLin.Class
         private byte[] firstconnre;//拿型号第一次交互收到的
         private byte[] secondconn;//拿型号第二次交互发送的
         private byte[] secondconnre;//拿到型号第二次交互收到的
-        private byte[] thridconn;//拿第三次
-        private byte[] thridconnre;//第三次收到
+        private byte[] thirdconn;//拿第三次
+        private byte[] thirdconnre;//第三次收到
         private byte readhead;//读取指令的头
         private byte writehead;//写数据时头
         private byte response;//应答。
@@ -106,7 +106,7 @@ namespace talveLin.Class
         public Model()
         {
             name = "GXT-67";
-            raudrate = 115200;
+            baudrate = 115200;
             parity = Parity.None;
             stopbits = StopBits.One;
             linesingle = 1;
@@ -114,8 +114,8 @@ namespace talveLin.Class
             firstconnre = new byte[] {0x06 };
             secondconn = new byte[] { 0x02 };
             secondconnre = new byte[] { 0x53, 0x4D,0x50,0x35,0x35,0x38,0xFF,0xFF };
-            thridconn = new byte[] { 0x06 };
-            thridconnre = new byte[] { 0x06 };
+            thirdconn = new byte[] { 0x06 };
+            thirdconnre = new byte[] { 0x06 };
             readhead = 0x52;
             writehead = 0x57;
             response = 0x06;
@@ -282,29 +282,29 @@ namespace talveLin.Class
             }
         }
 
-        public byte[] Thridconn
+        public byte[] Thirdconn
         {
             get
             {
-                return thridconn;
+                return thirdconn;
             }
 
             set
             {
-                thridconn = value;
+                thirdconn = value;
             }
         }
 
-        public byte[] Thridconnre
+        public byte[] Thirdconnre
         {
             get
             {
-                return thridconnre;
+                return thirdconnre;
             }
 
             set
             {
-                thridconnre = value;
+                thirdconnre = value;
             }
         }
 

@@ -73,7 +73,7 @@ namespace talveLin.Class
             // speed and line mode.
             if (!sp.IsOpen)
             {
-                sp.BaudRate = mode.raudrate;
+                sp.BaudRate = mode.baudrate;
                 sp.Parity = Parity.None;
                 sp.StopBits = StopBits.One;
                 sp.DataBits = 8;
