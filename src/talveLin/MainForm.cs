@@ -101,7 +101,7 @@ namespace talveLin
                 ChannelColumnClass.ctcsTextToCode.Add(TempTable.ctcstring[i], i.ToString());
             }
             // Number of channel pages read and written. It must equal the row count of chdt.
-            ChannelColumnClass.rowcout = 107;
+            ChannelColumnClass.rowcount = 107;
             // Rows 0–14 are channels 1–15. Rows 15–29 alternate: odd rows are RPTR n and even rows
             // are plain n, for n = 15–22 (row 15 is RPTR 15, row 16 is channel 16). Rows 30–106
             // are channels 23–99. getshowch must produce the same labels.
@@ -273,7 +273,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "Off";
+            param.DefaultText = "Off";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Off", "1", "2", "3", "4", "5", "6", "7", "8", "9" });
 
@@ -296,7 +296,7 @@ namespace talveLin
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
             // With DropDownList, setting Text selects the matching item, and that index becomes
             // the default.
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -309,7 +309,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "On";
+            param.DefaultText = "On";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Off", "On" });
 
@@ -328,7 +328,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96, param.Point.Y + 10 + 32);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -341,7 +341,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "Off";
+            param.DefaultText = "Off";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Off", "On" });
 
@@ -360,7 +360,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96, param.Point.Y + 10 + 64);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -373,7 +373,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "1";
+            param.DefaultText = "1";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "1", "2", "3", "4", "5" });
 
@@ -392,7 +392,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96, param.Point.Y + 10 + 96);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -405,7 +405,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "3";
+            param.DefaultText = "3";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "1", "2", "3" });
 
@@ -424,7 +424,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96, param.Point.Y + 10 + 128);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -437,7 +437,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "1";
+            param.DefaultText = "1";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "0", "1", "2", "3", "4" });
 
@@ -456,7 +456,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96, param.Point.Y + 10 + 160);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -469,7 +469,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "5";
+            param.DefaultText = "5";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Off", "1", "2", "3", "4", "5", "6", "7", "8", "9" });
 
@@ -490,7 +490,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96 + 200, param.Point.Y + 10);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -506,7 +506,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "On";
+            param.DefaultText = "On";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Off", "On" });
 
@@ -525,7 +525,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96 + 200, param.Point.Y + 10 + 64);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
             param = new ParamClass();
@@ -537,7 +537,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "10s";
+            param.DefaultText = "10s";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Off", "5s", "10s", "20s", "30s", "60s" });
 
@@ -556,7 +556,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96 + 200, param.Point.Y + 10 + 96);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -569,7 +569,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "Dual";
+            param.DefaultText = "Dual";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Base", "Mic", "Dual" });
 
@@ -588,7 +588,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96 + 200, param.Point.Y + 10 + 128);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -601,7 +601,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "3";
+            param.DefaultText = "3";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "1", "2", "3" });
 
@@ -620,7 +620,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96 + 200, param.Point.Y + 10 + 160);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
 
@@ -633,7 +633,7 @@ namespace talveLin
             param.BitAdr = 0;
             param.ByteLength = 1;
             param.BitLength = 0;
-            param.Defau = "180s";
+            param.DefaultText = "180s";
             param.Items = new List<string>();
             param.Items.AddRange(new[] { "Off", "15s", "30s", "45s", "60s", "75s", "90s", "105s", "120s", "135s", "150s", "165s", "180s" });
 
@@ -652,7 +652,7 @@ namespace talveLin
             cmb.Size = new Size(60, cmb.Size.Height);
             cmb.Location = new Point(param.Point.X + 96 + 200, param.Point.Y + 10 + 32);
             cmb.DropDownStyle = ComboBoxStyle.DropDownList;
-            cmb.Text = param.Defau;
+            cmb.Text = param.DefaultText;
             tbgParam.Controls.Add(cmb);
             model.ParamList.Add(param);
             #endregion
@@ -874,7 +874,7 @@ namespace talveLin
             // Mono's grid keeps the edit cell of a cleared table, so the edit ends first.
             dgvChannel.EndEdit();
             chdt.RowChanged -= Chdt_RowChanged;
-            ChannelColumnClass.rowcout = 107;
+            ChannelColumnClass.rowcount = 107;
             chdt.Rows.Clear();
             for (int i = 0; i < 107; i++)
             {
@@ -1191,7 +1191,7 @@ namespace talveLin
                             // channels. Any other index gives 99 plain channels.
                             if (cmb.SelectedIndex == 1)
                             {
-                                ChannelColumnClass.rowcout = 107;
+                                ChannelColumnClass.rowcount = 107;
                                 chdt.Rows.Clear();
                                 for (int i = 0; i < 107; i++)
                                 {
@@ -1335,9 +1335,9 @@ namespace talveLin
                             }
                             else
                             {
-                                // rowcout drives the read and write loops, so it must change
+                                // rowcount drives the read and write loops, so it must change
                                 // together with the row count.
-                                ChannelColumnClass.rowcout = 99;
+                                ChannelColumnClass.rowcount = 99;
                                 chdt.Rows.Clear();
                                 for (int i = 0; i < 99; i++)
                                 {
@@ -1672,7 +1672,7 @@ namespace talveLin
         /// </summary>
         private string getshowch(int ch)
         {
-            if (ch < 15 || ChannelColumnClass.rowcout == 99)
+            if (ch < 15 || ChannelColumnClass.rowcount == 99)
             {
                 return (ch + 1).ToString();
             }
@@ -1726,16 +1726,16 @@ namespace talveLin
                 CancellationTokenSource cts = new CancellationTokenSource();
                 cts.CancelAfter(model.Timeouttime);
                 byte[] eea = new byte[4];
-                // One reply buffer per row. rowcout must not exceed the row count of chdt, or
+                // One reply buffer per row. rowcount must not exceed the row count of chdt, or
                 // chdt.Rows[row] throws and the read fails.
-                byte[][] recive_data = new byte[ChannelColumnClass.rowcout][];
+                byte[][] recive_data = new byte[ChannelColumnClass.rowcount][];
                 // The request frame is 4 bytes: read head, address high, address low, page size.
                 eea[0] = model.Readhead; eea[3] = model.Pagesize;
                 int index = model.Startadr;
                 // Detached while the table is filled from the radio, so Chdt_RowChanged does not
                 // apply its defaults and range checks to incoming values.
                 this.chdt.RowChanged -= Chdt_RowChanged;
-                for (int row = 0; row < ChannelColumnClass.rowcout; row++)//row循环
+                for (int row = 0; row < ChannelColumnClass.rowcount; row++)//row循环
                 {
                     // The page address is split into high byte then low byte, so index 300 gives
                     // 1, 44. Convert.ToByte throws once index reaches 65536, and the catch turns
@@ -1744,10 +1744,10 @@ namespace talveLin
 
                     cts = new CancellationTokenSource();
                     cts.CancelAfter(model.Timeouttime);
-                    // Channel pages move the bar from 6 to 96. With rowcout 107, row 53 gives 90 /
+                    // Channel pages move the bar from 6 to 96. With rowcount 107, row 53 gives 90 /
                     // 107 × 53 + 6 ≈ 50.6, which rounds to 51. The handshake uses 2–6, the
                     // parameter page 98 and completion 100.
-                    baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcout * row + 6);
+                    baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcount * row + 6);
                     // The reply is expected as Pagesize + 4 bytes. Field offsets below add 4 to
                     // skip its first four bytes. A null reply means a timeout and aborts the read.
                     recive_data[row] = await port.ReceiveMsg(eea, model.Pagesize + 4, cts.Token);
@@ -1852,7 +1852,7 @@ namespace talveLin
                             case ColumnType.items:
                                 // An index past the end of Items throws, and the catch fails the
                                 // whole read.
-                                int itemsindex = (recive_data[row][model.ChannelColumnList[i].ByteAddr + 4] >> model.ChannelColumnList[i].BitAddr) & ConvertHelp.bitcount(model.ChannelColumnList[i].BitLength);
+                                int itemsindex = (recive_data[row][model.ChannelColumnList[i].ByteAddr + 4] >> model.ChannelColumnList[i].BitAddr) & ConvertHelp.bitmask(model.ChannelColumnList[i].BitLength);
                                 chdt.Rows[row][model.ChannelColumnList[i].Name] = model.ChannelColumnList[i].Items[itemsindex];
                                 break;
                         }
@@ -1891,7 +1891,7 @@ namespace talveLin
                 byte[] eea = new byte[model.Pagesize + 4];
                 int index = model.Startadr;
 
-                for (int row = 0; row < ChannelColumnClass.rowcout; row++)
+                for (int row = 0; row < ChannelColumnClass.rowcount; row++)
                 {
                     for (int j = 0; j < model.Pagesize + 4; j++)
                     {
@@ -2077,7 +2077,7 @@ namespace talveLin
 
                     cts = new CancellationTokenSource();
                     cts.CancelAfter(model.Timeouttime);
-                    baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcout * row + 6);
+                    baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcount * row + 6);
                     // Each page must be answered with model.Response before the next is sent. The
                     // first missing answer ends the write with false, and no later pages are sent.
                     if (!await port.sendReceiveByte(eea, model.Response, cts.Token)) return false;
@@ -2120,7 +2120,7 @@ namespace talveLin
                             {
                                 // A value beyond the combo's items leaves the current selection
                                 // unchanged instead of throwing.
-                                if (((recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitcount(param.BitLength)) < cmb.Items.Count)
+                                if (((recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength)) < cmb.Items.Count)
                                 {
                                     if (param.ByteLength == 1)
                                     {
@@ -2130,7 +2130,7 @@ namespace talveLin
                                     }
                                     else
                                     {
-                                        cmb.SelectedIndex = (recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitcount(param.BitLength);
+                                        cmb.SelectedIndex = (recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength);
                                     }
                                 }
                                 break;
@@ -2144,7 +2144,7 @@ namespace talveLin
                         {
                             if (param.Name == checkbox.Name)
                             {
-                                checkbox.Checked = ((recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitcount(param.BitLength)) == 1;
+                                checkbox.Checked = ((recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength)) == 1;
                                 break;
                             }
                         }
@@ -2338,7 +2338,7 @@ namespace talveLin
             }
             chdt.RowChanged += Chdt_RowChanged;
             // A file saved in the 99-row layout brings its own row count for Write and Read.
-            ChannelColumnClass.rowcout = chdt.Rows.Count;
+            ChannelColumnClass.rowcount = chdt.Rows.Count;
             dgvChannel.DataSource = chdt;
             dgvChannel.Update();
             // Values are taken in ParamList order, one per matching control. The trailing '$'

@@ -72,14 +72,14 @@ namespace talveLin.Tests
             {
                 try
                 {
-                    ChannelColumnClass.rowcout = 99;
+                    ChannelColumnClass.rowcount = 99;
                     Assert.Equal("16", Call(form, "getshowch", 15));
-                    ChannelColumnClass.rowcout = 107;
+                    ChannelColumnClass.rowcount = 107;
                     Assert.Equal("RPTR 15", Call(form, "getshowch", 15));
                 }
                 finally
                 {
-                    ChannelColumnClass.rowcout = 107;
+                    ChannelColumnClass.rowcount = 107;
                 }
             }
         }

@@ -53,7 +53,7 @@ namespace talveLin.Tests
                     Call(form, "btnNew_Click", null, EventArgs.Empty);
                     Call(form, "ShowDat", plain);
                     Assert.Equal(99, Table(form).Rows.Count);
-                    Assert.Equal(99, ChannelColumnClass.rowcout);
+                    Assert.Equal(99, ChannelColumnClass.rowcount);
                 }
             }
             finally
@@ -89,9 +89,9 @@ namespace talveLin.Tests
         {
             Assert.Equal("2C", ConvertHelp.decToHex(44));
             Assert.Equal("05", ConvertHelp.decToHex(5));
-            Assert.Equal(1, ConvertHelp.bitcount(1));
-            Assert.Equal(3, ConvertHelp.bitcount(2));
-            Assert.Equal(0xFF, ConvertHelp.bitcount(0));
+            Assert.Equal(1, ConvertHelp.bitmask(1));
+            Assert.Equal(3, ConvertHelp.bitmask(2));
+            Assert.Equal(0xFF, ConvertHelp.bitmask(0));
         }
     }
 }

@@ -61,7 +61,7 @@ namespace talveLin.Tests
                 chdt.Rows[0]["txpower"] = "High";
                 chdt.Rows.RemoveAt(106);
                 // As after the 99-row admin layout, with a user row's rx cell in edit.
-                ChannelColumnClass.rowcout = 99;
+                ChannelColumnClass.rowcount = 99;
                 grid.CurrentCell = grid.Rows[30].Cells["rxfreq"];
                 grid.BeginEdit(true);
 
@@ -74,7 +74,7 @@ namespace talveLin.Tests
                 Assert.Equal("99", chdt.Rows[106]["ch"]);
                 for (int i = 7; i <= 13; i++)
                     Assert.Equal("", chdt.Rows[i]["txfreq"].ToString());
-                Assert.Equal(107, ChannelColumnClass.rowcout);
+                Assert.Equal(107, ChannelColumnClass.rowcount);
             }
         }
 

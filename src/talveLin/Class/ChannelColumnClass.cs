@@ -29,13 +29,13 @@ namespace talveLin.Class
         private List<string> items;
         /// <summary>
         /// The static members below are shared by every column. Model's constructor sets maxfreq,
-        /// minfreq and rowcout.
+        /// minfreq and rowcount.
         /// </summary>
         public static Dictionary<string, string> ctcsTextToCode;
         public static Dictionary<string, string> ctcsCodeToText;
         public static decimal maxfreq;
         public static decimal minfreq;
-        public static int rowcout;
+        public static int rowcount;
 
         public ColumnType ColumnType
         {

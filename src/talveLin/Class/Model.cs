@@ -128,7 +128,7 @@ namespace talveLin.Class
             // These are static members of ChannelColumnClass, so every column shares them.
             // Constructing another Model overwrites the row count and frequency limits for all
             // columns.
-            ChannelColumnClass.rowcout = 107;
+            ChannelColumnClass.rowcount = 107;
             ChannelColumnClass.maxfreq = 490;
             ChannelColumnClass.minfreq = 450;
             channelColumnList = new List<ChannelColumnClass>();

@@ -82,18 +82,18 @@ namespace talveLin.Class
             }
         }
 
-        private string savefiled = "Save Filed!";
+        private string savefailed = "Save Filed!";
 
-        public string Savefiled
+        public string Savefailed
         {
             get
             {
-                return savefiled;
+                return savefailed;
             }
 
             set
             {
-                savefiled = value;
+                savefailed = value;
             }
         }
 

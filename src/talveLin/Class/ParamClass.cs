@@ -30,18 +30,18 @@ namespace talveLin.Class
             }
         }
 
-        private  string  defau;
+        private  string  defaultText;
 
-        public string Defau
+        public string DefaultText
         {
             get
             {
-                return defau;
+                return defaultText;
             }
 
             set
             {
-                defau = value;
+                defaultText = value;
             }
         }
 

@@ -30,7 +30,7 @@ namespace talveLin.Helper
         /// The mask of the n low bits: 1 gives 1, 2 gives 3. A length of 0 marks a whole-byte
         /// field and gives 0xFF.
         /// </summary>
-        public static int bitcount(int n)
+        public static int bitmask(int n)
         {
             if (n == 0)
                 return 0xFF;
