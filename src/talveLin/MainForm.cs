@@ -29,11 +29,11 @@ namespace talveLin
         public static bool admin = false;
         public static string path = Environment.CurrentDirectory;
         string modelstring = "RA86";
-        int focuRow = 0;
+        int focusRow = 0;
         /// <summary>
         /// Last entered column. Chdt_RowChanged uses it to tell an rx edit from other edits.
         /// </summary>
-        string focuCol = "";
+        string focusCol = "";
         private DataTable chdt;
         List<string> ctcsitems;
         public MainForm()
@@ -58,7 +58,7 @@ namespace talveLin
         private void MainForm_Load(object sender, EventArgs e)
         {
             modelConfig();
-            ReflashCom();
+            RefreshCom();
         }
 
         /// <summary>
@@ -399,7 +399,7 @@ namespace talveLin
             param = new ParamClass();
             param.Type = ValueType.items;
             param.ShowText = "Briness";
-            param.Name = "Briness";
+            param.Name = "brightness";
             param.Point = new Point(10, 10);
             param.ByteAdr = 4;
             param.BitAdr = 0;
@@ -1043,7 +1043,7 @@ namespace talveLin
             // With no port chosen, the port list is rescanned once before giving up.
             if (String.IsNullOrEmpty(port.ComName) || port.ComName.Trim().Equals(""))
             {
-                this.ReflashCom();
+                this.RefreshCom();
                 if (String.IsNullOrEmpty(port.ComName) || port.ComName.Trim().Equals(""))
                 {
                     MessageBox.Show(this, msg.CheckCom);
@@ -1080,7 +1080,7 @@ namespace talveLin
         {
             if (String.IsNullOrEmpty(port.ComName) || port.ComName.Trim().Equals(""))
             {
-                this.ReflashCom();
+                this.RefreshCom();
                 if (String.IsNullOrEmpty(port.ComName) || port.ComName.Trim().Equals(""))
                 {
                     MessageBox.Show(msg.CheckCom);
@@ -1119,19 +1119,19 @@ namespace talveLin
         /// choice survives repeated hovers. After a rebuild, the first port (or empty when there is
         /// none) becomes port.ComName.
         /// </summary>
-        private void ReflashCom()
+        private void RefreshCom()
         {
             bool change = false;
-            string[] s1 = PortCommunication.GetCom();
-            if (s1.Length != cmbCom.DropDownItems.Count)
+            string[] ports = PortCommunication.GetCom();
+            if (ports.Length != cmbCom.DropDownItems.Count)
             {
                 change = true;
             }
             else
             {
-                for (int i = 0; i < s1.Length; i++)
+                for (int i = 0; i < ports.Length; i++)
                 {
-                    if (cmbCom.DropDownItems[i].Text != s1[i])
+                    if (cmbCom.DropDownItems[i].Text != ports[i])
                     {
                         change = true;
                         break;
@@ -1141,18 +1141,18 @@ namespace talveLin
             if (change)
             {
                 cmbCom.DropDownItems.Clear();
-                for (int i = 0; i < s1.Length; i++)
+                for (int i = 0; i < ports.Length; i++)
                 {
-                    cmbCom.DropDownItems.Add(s1[i]);
+                    cmbCom.DropDownItems.Add(ports[i]);
                 }
-                cmbCom.Text = s1.Length > 0 ? s1[0] : "";
+                cmbCom.Text = ports.Length > 0 ? ports[0] : "";
                 port.ComName = cmbCom.Text;
             }
         }
 
         private void cmbCom_MouseEnter(object sender, EventArgs e)
         {
-            ReflashCom();
+            RefreshCom();
         }
 
         private void cmbCom_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -1170,9 +1170,9 @@ namespace talveLin
         {
             if ((Control.ModifierKeys & Keys.Control) == Keys.Control)
             {
-                password newFrom = new password();
-                newFrom.StartPosition = FormStartPosition.CenterParent;
-                if (newFrom.ShowDialog() == DialogResult.OK)
+                password passwordForm = new password();
+                passwordForm.StartPosition = FormStartPosition.CenterParent;
+                if (passwordForm.ShowDialog() == DialogResult.OK)
                 {
                     // Mono's grid keeps the edit cell of a cleared table, so the edit ends first.
                     dgvChannel.EndEdit();
@@ -1519,7 +1519,7 @@ namespace talveLin
 
         /// <summary>
         /// Checks and completes a row after an edit. What happens depends on which column was last
-        /// entered (focuCol).
+        /// entered (focusCol).
         /// </summary>
         private void Chdt_RowChanged(object sender, DataRowChangeEventArgs e)
         {
@@ -1529,7 +1529,7 @@ namespace talveLin
                 // Assigning to e.Row raises RowChanged again, so the handler is detached to avoid
                 // recursion.
                 chdt.RowChanged -= Chdt_RowChanged;
-                if (focuCol == "rxfreq")
+                if (focusCol == "rxfreq")
                 {
                     // Empty or "Delete" in rx clears every column from index 1 on, keeping only
                     // ch, so the channel is left empty.
@@ -1605,25 +1605,25 @@ namespace talveLin
             Rectangle displayRect = dgvChannel.GetCellDisplayRectangle(currCell.ColumnIndex, currCell.RowIndex, true);
             if (model.ChannelColumnList[e.ColumnIndex].Name == "rxfreq")
             {
-                // A read-only rx or tx cell leaves focuRow and focuCol at their previous values.
+                // A read-only rx or tx cell leaves focusRow and focusCol at their previous values.
                 if (!currCell.ReadOnly)
                 {
-                    focuRow = e.RowIndex;
-                    focuCol = model.ChannelColumnList[e.ColumnIndex].Name;
+                    focusRow = e.RowIndex;
+                    focusCol = model.ChannelColumnList[e.ColumnIndex].Name;
                 }
             }
             else if (model.ChannelColumnList[e.ColumnIndex].Name == "txfreq")
             {
                 if (!currCell.ReadOnly)
                 {
-                    focuRow = e.RowIndex;
-                    focuCol = model.ChannelColumnList[e.ColumnIndex].Name;
+                    focusRow = e.RowIndex;
+                    focusCol = model.ChannelColumnList[e.ColumnIndex].Name;
                 }
             }
             else
             {
-                focuRow = e.RowIndex;
-                focuCol = "";
+                focusRow = e.RowIndex;
+                focusCol = "";
             }
         }
 
@@ -1725,12 +1725,12 @@ namespace talveLin
             {
                 CancellationTokenSource cts = new CancellationTokenSource();
                 cts.CancelAfter(model.Timeouttime);
-                byte[] eea = new byte[4];
+                byte[] frame = new byte[4];
                 // One reply buffer per row. rowcount must not exceed the row count of chdt, or
                 // chdt.Rows[row] throws and the read fails.
-                byte[][] recive_data = new byte[ChannelColumnClass.rowcount][];
+                byte[][] receive_data = new byte[ChannelColumnClass.rowcount][];
                 // The request frame is 4 bytes: read head, address high, address low, page size.
-                eea[0] = model.Readhead; eea[3] = model.Pagesize;
+                frame[0] = model.Readhead; frame[3] = model.Pagesize;
                 int index = model.Startadr;
                 // Detached while the table is filled from the radio, so Chdt_RowChanged does not
                 // apply its defaults and range checks to incoming values.
@@ -1740,7 +1740,7 @@ namespace talveLin
                     // The page address is split into high byte then low byte, so index 300 gives
                     // 1, 44. Convert.ToByte throws once index reaches 65536, and the catch turns
                     // that into a failed read.
-                    eea[1] = Convert.ToByte(index / 256); eea[2] = Convert.ToByte(index % 256);
+                    frame[1] = Convert.ToByte(index / 256); frame[2] = Convert.ToByte(index % 256);
 
                     cts = new CancellationTokenSource();
                     cts.CancelAfter(model.Timeouttime);
@@ -1750,9 +1750,9 @@ namespace talveLin
                     baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcount * row + 6);
                     // The reply is expected as Pagesize + 4 bytes. Field offsets below add 4 to
                     // skip its first four bytes. A null reply means a timeout and aborts the read.
-                    recive_data[row] = await port.ReceiveMsg(eea, model.Pagesize + 4, cts.Token);
+                    receive_data[row] = await port.ReceiveMsg(frame, model.Pagesize + 4, cts.Token);
 
-                    if (recive_data[row] == null) return false;
+                    if (receive_data[row] == null) return false;
                     // Each channel row is one page, so addresses step by Pagesize starting from
                     // Startadr.
                     index += model.Pagesize;
@@ -1770,13 +1770,13 @@ namespace talveLin
                                 // byte.
                                 for (int o = 0; o < 8; o++)
                                 {
-                                    if (recive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o] == 0)
+                                    if (receive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o] == 0)
                                     {
                                         break;
                                     }
                                     // Each byte becomes the char with the same code number; no
                                     // text encoding is applied.
-                                    ll.Add(Convert.ToChar(recive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o]));
+                                    ll.Add(Convert.ToChar(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o]));
                                 }
                                 string ss = "";
                                 StringBuilder sb = new StringBuilder();
@@ -1791,7 +1791,7 @@ namespace talveLin
                                     // Big-endian: the first byte of the field is the most
                                     // significant. With a 4-byte field, bytes 17 D7 84 00 add up
                                     // to 400000000, and dividing by 1000000 below gives 400.00000.
-                                    freq += recive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o] << 8 * (model.ChannelColumnList[i].ByteLength - o - 1);
+                                    freq += receive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o] << 8 * (model.ChannelColumnList[i].ByteLength - o - 1);
                                 }
                                 freq /= 1000000;
                                 // Only the field at column index 1 decides whether the row is
@@ -1822,14 +1822,14 @@ namespace talveLin
                                 break;
                             case ColumnType.check:
                                 bool checkbool = false;
-                                checkbool = (Convert.ToInt32(recive_data[row][model.ChannelColumnList[i].ByteAddr + 4]) & (1 << model.ChannelColumnList[i].BitAddr)) != 0;
+                                checkbool = (Convert.ToInt32(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4]) & (1 << model.ChannelColumnList[i].BitAddr)) != 0;
                                 chdt.Rows[row][model.ChannelColumnList[i].Name] = checkbool ? "true" : "false";
                                 break;
                             case ColumnType.ctc:
-                                string showingctc = ConvertHelp.decToHex((int)recive_data[row][model.ChannelColumnList[i].ByteAddr + 4]) + " " + ConvertHelp.decToHex((int)recive_data[row][model.ChannelColumnList[i].ByteAddr + 5]);
+                                string showingctc = ConvertHelp.decToHex((int)receive_data[row][model.ChannelColumnList[i].ByteAddr + 4]) + " " + ConvertHelp.decToHex((int)receive_data[row][model.ChannelColumnList[i].ByteAddr + 5]);
                                 // Little-endian, the mirror of the writer: bytes 44, 1 give 300,
                                 // which is looked up as key "300".
-                                int ctcc = Convert.ToInt32(recive_data[row][model.ChannelColumnList[i].ByteAddr + 5]) * 256 + Convert.ToInt32(recive_data[row][model.ChannelColumnList[i].ByteAddr + 4]);
+                                int ctcc = Convert.ToInt32(receive_data[row][model.ChannelColumnList[i].ByteAddr + 5]) * 256 + Convert.ToInt32(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4]);
                                 try
                                 {
                                     // Depends on txfreq being filled earlier in this same loop, so
@@ -1852,7 +1852,7 @@ namespace talveLin
                             case ColumnType.items:
                                 // An index past the end of Items throws, and the catch fails the
                                 // whole read.
-                                int itemsindex = (recive_data[row][model.ChannelColumnList[i].ByteAddr + 4] >> model.ChannelColumnList[i].BitAddr) & ConvertHelp.bitmask(model.ChannelColumnList[i].BitLength);
+                                int itemsindex = (receive_data[row][model.ChannelColumnList[i].ByteAddr + 4] >> model.ChannelColumnList[i].BitAddr) & ConvertHelp.bitmask(model.ChannelColumnList[i].BitLength);
                                 chdt.Rows[row][model.ChannelColumnList[i].Name] = model.ChannelColumnList[i].Items[itemsindex];
                                 break;
                         }
@@ -1888,7 +1888,7 @@ namespace talveLin
                 cts.CancelAfter(model.Timeouttime);
                 // Write frame: head, address high, address low, page size, then Pagesize payload
                 // bytes.
-                byte[] eea = new byte[model.Pagesize + 4];
+                byte[] frame = new byte[model.Pagesize + 4];
                 int index = model.Startadr;
 
                 for (int row = 0; row < ChannelColumnClass.rowcount; row++)
@@ -1898,11 +1898,11 @@ namespace talveLin
                         // Cleared for every row because item and check fields are OR-ed into the
                         // payload. Without this, bits from the previous row would carry into this
                         // one.
-                        eea[j] = 0;
+                        frame[j] = 0;
                     }
-                    eea[0] = model.Writehead; eea[3] = model.Pagesize;
-                    eea[1] = Convert.ToByte(index / 256);
-                    eea[2] = Convert.ToByte(index % 256);
+                    frame[0] = model.Writehead; frame[3] = model.Pagesize;
+                    frame[1] = Convert.ToByte(index / 256);
+                    frame[2] = Convert.ToByte(index % 256);
                     for (int i = 1; i < model.ChannelColumnList.Count; i++)
                     {
                         switch (model.ChannelColumnList[i].ColumnType)
@@ -1929,27 +1929,27 @@ namespace talveLin
                                                 if (i7 >= l || (ca[i7] >= 'A' && ca[i7] <= 'Z') || (ca[i7] >= '0' && ca[i7] <= '9'))
                                                 {
                                                     if (i7 < l)
-                                                        eea[4 + model.ChannelColumnList[i].ByteAddr + i7] = Convert.ToByte(ca[i7]);
+                                                        frame[4 + model.ChannelColumnList[i].ByteAddr + i7] = Convert.ToByte(ca[i7]);
                                                     else
-                                                        eea[4 + model.ChannelColumnList[i].ByteAddr + i7] = 0;
+                                                        frame[4 + model.ChannelColumnList[i].ByteAddr + i7] = 0;
                                                 }
                                                 else
                                                 {
-                                                    eea[4 + model.ChannelColumnList[i].ByteAddr + i7] = 0x30;
+                                                    frame[4 + model.ChannelColumnList[i].ByteAddr + i7] = 0x30;
                                                 }
                                             }
                                         }
                                         else
                                         {
                                             // Empty text clears the full 8-byte field.
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr] = 0x00;
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr + 1] = 0x00;
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr + 2] = 0x00;
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr + 3] = 0x00;
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr + 4] = 0x00;
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr + 5] = 0x00;
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr + 6] = 0x00;
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr + 7] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr + 1] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr + 2] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr + 3] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr + 4] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr + 5] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr + 6] = 0x00;
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr + 7] = 0x00;
                                         }
                                         break;
                                     }
@@ -1989,7 +1989,7 @@ namespace talveLin
                                     }
                                     else
                                         freqbyte = (byte)(freqint >> ((model.ChannelColumnList[i].ByteLength - 1 - i2) * 8));
-                                    eea[4 + model.ChannelColumnList[i].ByteAddr + i2] = freqbyte;
+                                    frame[4 + model.ChannelColumnList[i].ByteAddr + i2] = freqbyte;
                                 }
                                 break;
                             case ColumnType.ctc:
@@ -2020,8 +2020,8 @@ namespace talveLin
                                         break;
                                     }
                                 }
-                                eea[4 + model.ChannelColumnList[i].ByteAddr] = ctcnum[0];
-                                eea[5 + model.ChannelColumnList[i].ByteAddr] = ctcnum[1];
+                                frame[4 + model.ChannelColumnList[i].ByteAddr] = ctcnum[0];
+                                frame[5 + model.ChannelColumnList[i].ByteAddr] = ctcnum[1];
                                 break;
                             case ColumnType.items:
                                 string itemsstring = "";
@@ -2046,7 +2046,7 @@ namespace talveLin
                                             // fields can share one byte. Text that matches no
                                             // entry in Items leaves the bits at zero, which reads
                                             // back as Items[0].
-                                            eea[4 + model.ChannelColumnList[i].ByteAddr] |= (byte)(i1 << model.ChannelColumnList[i].BitAddr);
+                                            frame[4 + model.ChannelColumnList[i].ByteAddr] |= (byte)(i1 << model.ChannelColumnList[i].BitAddr);
                                             break;
                                         }
                                     }
@@ -2065,7 +2065,7 @@ namespace talveLin
                                                 checkbool = true;
                                                 // Only "true" sets the bit. Any other text leaves it
                                                 // clear, and it reads back as "false".
-                                                eea[4 + model.ChannelColumnList[i].ByteAddr] |= (byte)(1 << model.ChannelColumnList[i].BitAddr);
+                                                frame[4 + model.ChannelColumnList[i].ByteAddr] |= (byte)(1 << model.ChannelColumnList[i].BitAddr);
                                             }
                                         }
                                         break;
@@ -2080,7 +2080,7 @@ namespace talveLin
                     baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcount * row + 6);
                     // Each page must be answered with model.Response before the next is sent. The
                     // first missing answer ends the write with false, and no later pages are sent.
-                    if (!await port.sendReceiveByte(eea, model.Response, cts.Token)) return false;
+                    if (!await port.sendReceiveByte(frame, model.Response, cts.Token)) return false;
                     index += model.Pagesize;
                 }
                 return true;
@@ -2097,18 +2097,18 @@ namespace talveLin
             {
                 CancellationTokenSource cts = new CancellationTokenSource();
                 cts.CancelAfter(model.Timeouttime);
-                byte[] eea = new byte[4];
-                byte[] recive_data = new byte[model.Pagesize + 4];
-                eea[0] = model.Readhead;
+                byte[] frame = new byte[4];
+                byte[] receive_data = new byte[model.Pagesize + 4];
+                frame[0] = model.Readhead;
                 // The parameter page address comes from paramAdr, which modelConfig sets to 14, 0:
                 // address 14 × 256 + 0 = 3584.
-                eea[1] = ParamClass.paramAdr[0];
-                eea[2] = ParamClass.paramAdr[1];
-                eea[3] = model.Pagesize;
+                frame[1] = ParamClass.paramAdr[0];
+                frame[2] = ParamClass.paramAdr[1];
+                frame[3] = model.Pagesize;
                 baseBar.Value = 98;
 
-                recive_data = await port.ReceiveMsg(eea, model.Pagesize + 4, cts.Token);
-                if (recive_data == null) return false;
+                receive_data = await port.ReceiveMsg(frame, model.Pagesize + 4, cts.Token);
+                if (receive_data == null) return false;
                 for (int i = 0; i < tbgParam.Controls.Count; i++)
                 {
                     if (tbgParam.Controls[i] is ComboBox)
@@ -2120,17 +2120,17 @@ namespace talveLin
                             {
                                 // A value beyond the combo's items leaves the current selection
                                 // unchanged instead of throwing.
-                                if (((recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength)) < cmb.Items.Count)
+                                if (((receive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength)) < cmb.Items.Count)
                                 {
                                     if (param.ByteLength == 1)
                                     {
                                         // For 1-byte params the whole byte is used as the item
                                         // index. Every param built in modelConfig is of this kind.
-                                        cmb.SelectedIndex = recive_data[param.ByteAdr + 4];
+                                        cmb.SelectedIndex = receive_data[param.ByteAdr + 4];
                                     }
                                     else
                                     {
-                                        cmb.SelectedIndex = (recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength);
+                                        cmb.SelectedIndex = (receive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength);
                                     }
                                 }
                                 break;
@@ -2144,7 +2144,7 @@ namespace talveLin
                         {
                             if (param.Name == checkbox.Name)
                             {
-                                checkbox.Checked = ((recive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength)) == 1;
+                                checkbox.Checked = ((receive_data[param.ByteAdr + 4] >> param.BitAdr) & ConvertHelp.bitmask(param.BitLength)) == 1;
                                 break;
                             }
                         }
@@ -2161,7 +2161,7 @@ namespace talveLin
                                 {
                                     // The byte values are joined as decimal text, so bytes 1, 2,
                                     // 3, 4 show as "1234".
-                                    tbx.Text += Convert.ToInt32(recive_data[param.ByteAdr + j + 4]);
+                                    tbx.Text += Convert.ToInt32(receive_data[param.ByteAdr + j + 4]);
                                 }
                                 break;
                             }
@@ -2185,15 +2185,15 @@ namespace talveLin
             {
                 CancellationTokenSource cts = new CancellationTokenSource();
                 cts.CancelAfter(model.Timeouttime);
-                byte[] eea = new byte[model.Pagesize + 4];
+                byte[] frame = new byte[model.Pagesize + 4];
                 for (int i1 = 0; i1 < model.Pagesize; i1++)
                 {
-                    eea[i1] = 0;
+                    frame[i1] = 0;
                 }
-                eea[0] = model.Writehead;
-                eea[3] = model.Pagesize;
-                eea[1] = ParamClass.paramAdr[0];
-                eea[2] = ParamClass.paramAdr[1];
+                frame[0] = model.Writehead;
+                frame[3] = model.Pagesize;
+                frame[1] = ParamClass.paramAdr[0];
+                frame[2] = ParamClass.paramAdr[1];
                 for (int i = 0; i < tbgParam.Controls.Count; i++)
                 {
                     if (tbgParam.Controls[i] is ComboBox)
@@ -2206,7 +2206,7 @@ namespace talveLin
                                 // The selected index is the stored value, so the order of each
                                 // param's Items is part of the radio format. A combo with no
                                 // selection has index -1, which casts to 0xFF and fills the byte.
-                                eea[param.ByteAdr + 4] |= (byte)(cmb.SelectedIndex << (param.BitAdr));
+                                frame[param.ByteAdr + 4] |= (byte)(cmb.SelectedIndex << (param.BitAdr));
                                 break;
                             }
                         }
@@ -2219,7 +2219,7 @@ namespace talveLin
                             if (param.Name == checkbox.Name)
                             {
                                 if (checkbox.Checked)
-                                    eea[param.ByteAdr + 4] |= (byte)(1 << param.BitAdr);
+                                    frame[param.ByteAdr + 4] |= (byte)(1 << param.BitAdr);
                                 break;
                             }
                         }
@@ -2235,10 +2235,10 @@ namespace talveLin
                                 // 1234 gives 1, 2, 3, 4. Non-numeric text makes Convert.ToInt32
                                 // throw, and the write fails.
                                 int tbxNum = Convert.ToInt32(tbx.Text);
-                                eea[param.ByteAdr + 7] = Convert.ToByte(tbxNum % 10);
-                                eea[param.ByteAdr + 6] = Convert.ToByte(tbxNum / 10 % 10);
-                                eea[param.ByteAdr + 5] = Convert.ToByte(tbxNum / 100 % 10);
-                                eea[param.ByteAdr + 4] = Convert.ToByte(tbxNum / 1000 % 10);
+                                frame[param.ByteAdr + 7] = Convert.ToByte(tbxNum % 10);
+                                frame[param.ByteAdr + 6] = Convert.ToByte(tbxNum / 10 % 10);
+                                frame[param.ByteAdr + 5] = Convert.ToByte(tbxNum / 100 % 10);
+                                frame[param.ByteAdr + 4] = Convert.ToByte(tbxNum / 1000 % 10);
                                 break;
                             }
                         }
@@ -2247,7 +2247,7 @@ namespace talveLin
                 cts = new CancellationTokenSource();
                 cts.CancelAfter(model.Timeouttime);
                 baseBar.Value = 98;
-                if (!await port.sendReceiveByte(eea, model.Response, cts.Token)) return false;
+                if (!await port.sendReceiveByte(frame, model.Response, cts.Token)) return false;
 
                 // The exit command is sent only after the parameter page has been acknowledged.
                 port.sendbyte(model.Exitconn);
@@ -2344,7 +2344,7 @@ namespace talveLin
             // Values are taken in ParamList order, one per matching control. The trailing '$'
             // leaves an empty last element, which is never read.
             string[] paramstr = strArray[2].Split(new char[] { '$' });
-            int ss = 0;
+            int paramIndex = 0;
             for (int s = 0; s < model.ParamList.Count; s++)
             {
                 foreach (Control c in tbgParam.Controls)
@@ -2356,14 +2356,14 @@ namespace talveLin
                             ComboBox cmb = (ComboBox)c;
                             // The saved value is the item index, so -1 from an unselected combo
                             // clears the selection.
-                            cmb.SelectedIndex = Convert.ToInt32(paramstr[ss]);
+                            cmb.SelectedIndex = Convert.ToInt32(paramstr[paramIndex]);
                         }
                         else if (c is CheckBox)
                         {
                             CheckBox chb = (CheckBox)c;
-                            chb.Checked = paramstr[ss].ToLower() == "true" ? true : false;
+                            chb.Checked = paramstr[paramIndex].ToLower() == "true" ? true : false;
                         }
-                        ss++;
+                        paramIndex++;
                     }
                 }
             }
@@ -2411,10 +2411,10 @@ namespace talveLin
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 TempStr = ConvertHelp.Deserialize(openFileDialog.FileName);
-                string[] ss = TempStr.Split(new char[] { '~' });
+                string[] parts = TempStr.Split(new char[] { '~' });
                 // Only files whose first '~'-separated part is "Walkieinte" are accepted, and path
                 // changes only then.
-                if (ss[0] == "Walkieinte")
+                if (parts[0] == "Walkieinte")
                 {
                     ShowDat(TempStr);
                     path = openFileDialog.FileName;
