@@ -35,7 +35,6 @@ namespace talveLin
         /// </summary>
         string focusCol = "";
         private DataTable chdt;
-        List<string> ctcsitems;
         public MainForm()
         {
             InitializeComponent();
@@ -80,23 +79,17 @@ namespace talveLin
             chdt = new DataTable();
             foreach (ChannelColumnClass cla in model.ChannelColumnList)
             {
-                chdt.Columns.Add(cla.Name.ToString());
-                DataGridViewColumn newchannel = new DataGridViewColumn();
-                newchannel.Name = cla.Name.ToString();
-                newchannel.HeaderText = cla.ShowText.ToString();
-                newchannel.SortMode = DataGridViewColumnSortMode.NotSortable;
+                chdt.Columns.Add(cla.Name);
             }
             // Attached before rows are added. The handler ignores changes until the grid is bound
             // to chdt further down.
             chdt.RowChanged += Chdt_RowChanged;
             ChannelColumnClass.ctcsCodeToText = new Dictionary<string, string>();
             ChannelColumnClass.ctcsTextToCode = new Dictionary<string, string>();
-            ctcsitems = new List<string>();
             // A tone code is its position in ctcstring, kept as a string, so code "0" maps to
             // ctcstring[0]. Dictionary.Add throws if ctcstring holds the same text twice.
             for (int i = 0; i < TempTable.ctcstring.Length; i++)
             {
-                ctcsitems.Add(TempTable.ctcstring[i]);
                 ChannelColumnClass.ctcsCodeToText.Add(i.ToString(), TempTable.ctcstring[i]);
                 ChannelColumnClass.ctcsTextToCode.Add(TempTable.ctcstring[i], i.ToString());
             }
@@ -105,7 +98,7 @@ namespace talveLin
             // Rows 0–14 are channels 1–15. Rows 15–29 alternate: odd rows are RPTR n and even rows
             // are plain n, for n = 15–22 (row 15 is RPTR 15, row 16 is channel 16). Rows 30–106
             // are channels 23–99. getshowch must produce the same labels.
-            for (int i = 0; i < 107; i++)
+            for (int i = 0; i < ChannelColumnClass.rowcount; i++)
             {
                 chdt.Rows.Add();
                 if (i < 15)
@@ -876,7 +869,7 @@ namespace talveLin
             chdt.RowChanged -= Chdt_RowChanged;
             ChannelColumnClass.rowcount = 107;
             chdt.Rows.Clear();
-            for (int i = 0; i < 107; i++)
+            for (int i = 0; i < ChannelColumnClass.rowcount; i++)
             {
                 chdt.Rows.Add();
                 if (i < 15)
@@ -1193,7 +1186,7 @@ namespace talveLin
                             {
                                 ChannelColumnClass.rowcount = 107;
                                 chdt.Rows.Clear();
-                                for (int i = 0; i < 107; i++)
+                                for (int i = 0; i < ChannelColumnClass.rowcount; i++)
                                 {
                                     chdt.Rows.Add();
                                     if (i < 15)
@@ -1339,7 +1332,7 @@ namespace talveLin
                                 // together with the row count.
                                 ChannelColumnClass.rowcount = 99;
                                 chdt.Rows.Clear();
-                                for (int i = 0; i < 99; i++)
+                                for (int i = 0; i < ChannelColumnClass.rowcount; i++)
                                 {
                                     chdt.Rows.Add();
                                     chdt.Rows[i]["ch"] = (i + 1).ToString();
@@ -1558,9 +1551,7 @@ namespace talveLin
                             {
                                 foreach (double freq1 in TempTable.norepeatfreqtb)
                                 {
-                                    // The table value is passed through decimal before the exact
-                                    // comparison with the parsed entry.
-                                    if ((double)(decimal)freq1 == freq)
+                                    if (freq1 == freq)
                                     {
                                         e.Row["txfreq"] = freq.ToString("#0.00000");
                                         e.Row["txctc"] = "Off";
@@ -1660,7 +1651,7 @@ namespace talveLin
                 }
                 return false;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -1723,8 +1714,6 @@ namespace talveLin
         {
             try
             {
-                CancellationTokenSource cts = new CancellationTokenSource();
-                cts.CancelAfter(model.Timeouttime);
                 byte[] frame = new byte[4];
                 // One reply buffer per row. rowcount must not exceed the row count of chdt, or
                 // chdt.Rows[row] throws and the read fails.
@@ -1742,7 +1731,7 @@ namespace talveLin
                     // that into a failed read.
                     frame[1] = Convert.ToByte(index / 256); frame[2] = Convert.ToByte(index % 256);
 
-                    cts = new CancellationTokenSource();
+                    CancellationTokenSource cts = new CancellationTokenSource();
                     cts.CancelAfter(model.Timeouttime);
                     // Channel pages move the bar from 6 to 96. With rowcount 107, row 53 gives 90 /
                     // 107 × 53 + 6 ≈ 50.6, which rounds to 51. The handshake uses 2–6, the
@@ -1778,11 +1767,9 @@ namespace talveLin
                                     // text encoding is applied.
                                     ll.Add(Convert.ToChar(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o]));
                                 }
-                                string ss = "";
                                 StringBuilder sb = new StringBuilder();
                                 sb.Append(ll.ToArray());
-                                ss = sb.ToString();
-                                chdt.Rows[row][model.ChannelColumnList[i].Name] = ss;
+                                chdt.Rows[row][model.ChannelColumnList[i].Name] = sb.ToString();
                                 break;
                             case ColumnType.num:
                                 decimal freq = 0;
@@ -1821,12 +1808,10 @@ namespace talveLin
                                 }
                                 break;
                             case ColumnType.check:
-                                bool checkbool = false;
-                                checkbool = (Convert.ToInt32(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4]) & (1 << model.ChannelColumnList[i].BitAddr)) != 0;
+                                bool checkbool = (Convert.ToInt32(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4]) & (1 << model.ChannelColumnList[i].BitAddr)) != 0;
                                 chdt.Rows[row][model.ChannelColumnList[i].Name] = checkbool ? "true" : "false";
                                 break;
                             case ColumnType.ctc:
-                                string showingctc = ConvertHelp.decToHex((int)receive_data[row][model.ChannelColumnList[i].ByteAddr + 4]) + " " + ConvertHelp.decToHex((int)receive_data[row][model.ChannelColumnList[i].ByteAddr + 5]);
                                 // Little-endian, the mirror of the writer: bytes 44, 1 give 300,
                                 // which is looked up as key "300".
                                 int ctcc = Convert.ToInt32(receive_data[row][model.ChannelColumnList[i].ByteAddr + 5]) * 256 + Convert.ToInt32(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4]);
@@ -1867,7 +1852,7 @@ namespace talveLin
                 ReadOnlyCell();
                 return true;
             }
-            catch (System.Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -1884,8 +1869,6 @@ namespace talveLin
         {
             try
             {
-                CancellationTokenSource cts = new CancellationTokenSource();
-                cts.CancelAfter(model.Timeouttime);
                 // Write frame: head, address high, address low, page size, then Pagesize payload
                 // bytes.
                 byte[] frame = new byte[model.Pagesize + 4];
@@ -2053,7 +2036,6 @@ namespace talveLin
                                 }
                                 break;
                             case ColumnType.check:
-                                bool checkbool = false;
                                 foreach (DataColumn dc in chdt.Columns)
                                 {
                                     if (dc.ColumnName == model.ChannelColumnList[i].Name)
@@ -2062,7 +2044,6 @@ namespace talveLin
                                         {
                                             if (chdt.Rows[row][dc.ColumnName].ToString() == "true")
                                             {
-                                                checkbool = true;
                                                 // Only "true" sets the bit. Any other text leaves it
                                                 // clear, and it reads back as "false".
                                                 frame[4 + model.ChannelColumnList[i].ByteAddr] |= (byte)(1 << model.ChannelColumnList[i].BitAddr);
@@ -2075,7 +2056,7 @@ namespace talveLin
                         }
                     }
 
-                    cts = new CancellationTokenSource();
+                    CancellationTokenSource cts = new CancellationTokenSource();
                     cts.CancelAfter(model.Timeouttime);
                     baseBar.Value = Convert.ToInt32((96d - 6) / ChannelColumnClass.rowcount * row + 6);
                     // Each page must be answered with model.Response before the next is sent. The
@@ -2085,7 +2066,7 @@ namespace talveLin
                 }
                 return true;
             }
-            catch (System.Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -2173,7 +2154,7 @@ namespace talveLin
                 port.sendbyte(model.Exitconn);
                 return true;
             }
-            catch (System.Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -2183,8 +2164,6 @@ namespace talveLin
         {
             try
             {
-                CancellationTokenSource cts = new CancellationTokenSource();
-                cts.CancelAfter(model.Timeouttime);
                 byte[] frame = new byte[model.Pagesize + 4];
                 for (int i1 = 0; i1 < model.Pagesize; i1++)
                 {
@@ -2244,7 +2223,7 @@ namespace talveLin
                         }
                     }
                 }
-                cts = new CancellationTokenSource();
+                CancellationTokenSource cts = new CancellationTokenSource();
                 cts.CancelAfter(model.Timeouttime);
                 baseBar.Value = 98;
                 if (!await port.sendReceiveByte(frame, model.Response, cts.Token)) return false;
@@ -2253,7 +2232,7 @@ namespace talveLin
                 port.sendbyte(model.Exitconn);
                 return true;
             }
-            catch (System.Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -2267,15 +2246,12 @@ namespace talveLin
         {
             try
             {
-                CancellationTokenSource cts = new CancellationTokenSource();
                 if (await handShakeAsync())
                 {
                     if (await readChannelAsync())
                     {
                         if (await readParamAsync())
                         {
-                            cts = new CancellationTokenSource();
-                            cts.CancelAfter(model.Timeouttime);
                             baseBar.Value = 100;
                             return true;
                         }
@@ -2283,7 +2259,7 @@ namespace talveLin
                 }
                 return false;
             }
-            catch (System.Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -2298,21 +2274,19 @@ namespace talveLin
 
             try
             {
-                CancellationTokenSource cts = new CancellationTokenSource();
                 if (await handShakeAsync())
                 {
                     if (await writeChannelAsync())
                     {
                         if (await writeParamAsync())
                         {
-                            cts.CancelAfter(model.Timeouttime);
                             return true;
                         }
                     }
                 }
                 return false;
             }
-            catch (System.Exception e)
+            catch (Exception)
             {
                 return false;
             }
@@ -2361,7 +2335,7 @@ namespace talveLin
                         else if (c is CheckBox)
                         {
                             CheckBox chb = (CheckBox)c;
-                            chb.Checked = paramstr[paramIndex].ToLower() == "true" ? true : false;
+                            chb.Checked = paramstr[paramIndex].ToLower() == "true";
                         }
                         paramIndex++;
                     }

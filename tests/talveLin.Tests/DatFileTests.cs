@@ -85,10 +85,8 @@ namespace talveLin.Tests
         }
 
         [Fact]
-        public void TheReaderHelpersGiveHexTextAndBitMasks()
+        public void TheReaderHelperGivesBitMasks()
         {
-            Assert.Equal("2C", ConvertHelp.decToHex(44));
-            Assert.Equal("05", ConvertHelp.decToHex(5));
             Assert.Equal(1, ConvertHelp.bitmask(1));
             Assert.Equal(3, ConvertHelp.bitmask(2));
             Assert.Equal(0xFF, ConvertHelp.bitmask(0));

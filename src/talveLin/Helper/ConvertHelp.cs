@@ -19,14 +19,6 @@ namespace talveLin.Helper
         const char rowSeparator = '\n';
 
         /// <summary>
-        /// Two upper-case hex digits: 44 gives "2C".
-        /// </summary>
-        public static string decToHex(int value)
-        {
-            return value.ToString("X2");
-        }
-
-        /// <summary>
         /// The mask of the n low bits: 1 gives 1, 2 gives 3. A length of 0 marks a whole-byte
         /// field and gives 0xFF.
         /// </summary>
