@@ -1754,7 +1754,7 @@ namespace talveLin
                         switch (model.ChannelColumnList[i].ColumnType)
                         {
                             case ColumnType.text:
-                                List<char> ll = new List<char>();
+                                List<char> chars = new List<char>();
                                 // The text field is at most 8 bytes and ends at the first zero
                                 // byte.
                                 for (int o = 0; o < 8; o++)
@@ -1765,10 +1765,10 @@ namespace talveLin
                                     }
                                     // Each byte becomes the char with the same code number; no
                                     // text encoding is applied.
-                                    ll.Add(Convert.ToChar(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o]));
+                                    chars.Add(Convert.ToChar(receive_data[row][model.ChannelColumnList[i].ByteAddr + 4 + o]));
                                 }
                                 StringBuilder sb = new StringBuilder();
-                                sb.Append(ll.ToArray());
+                                sb.Append(chars.ToArray());
                                 chdt.Rows[row][model.ChannelColumnList[i].Name] = sb.ToString();
                                 break;
                             case ColumnType.num:

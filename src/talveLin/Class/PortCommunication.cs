@@ -330,11 +330,11 @@ namespace talveLin.Class
             RegistryKey keyCom = Registry.LocalMachine.OpenSubKey("Hardware\\DeviceMap\\SerialComm");
             if (keyCom != null)
             {
-                string[] sSubKeys = keyCom.GetValueNames();
-                ComPorts = new string[sSubKeys.Length];
-                for (int i = 0; i < sSubKeys.Length; i++)
+                string[] valueNames = keyCom.GetValueNames();
+                ComPorts = new string[valueNames.Length];
+                for (int i = 0; i < valueNames.Length; i++)
                 {
-                    ComPorts[i] = (string)keyCom.GetValue(sSubKeys[i]);
+                    ComPorts[i] = (string)keyCom.GetValue(valueNames[i]);
                 }
                 keyCom.Close();
             }
