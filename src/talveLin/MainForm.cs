@@ -2079,7 +2079,6 @@ namespace talveLin
                 CancellationTokenSource cts = new CancellationTokenSource();
                 cts.CancelAfter(model.Timeouttime);
                 byte[] frame = new byte[4];
-                byte[] receive_data = new byte[model.Pagesize + 4];
                 frame[0] = model.Readhead;
                 // The parameter page address comes from paramAdr, which modelConfig sets to 14, 0:
                 // address 14 × 256 + 0 = 3584.
@@ -2088,7 +2087,7 @@ namespace talveLin
                 frame[3] = model.Pagesize;
                 baseBar.Value = 98;
 
-                receive_data = await port.ReceiveMsg(frame, model.Pagesize + 4, cts.Token);
+                byte[] receive_data = await port.ReceiveMsg(frame, model.Pagesize + 4, cts.Token);
                 if (receive_data == null) return false;
                 for (int i = 0; i < tbgParam.Controls.Count; i++)
                 {
